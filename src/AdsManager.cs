@@ -198,6 +198,7 @@ public class AdsManager : ControllerSingleton<AdsManager>
                     {
                         MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().finishBanus.SetActive(false);
                     }                
+                    itemShow(recoveryType, rewardNumble, rewardNumble);
                     butterFlyTest._decadeTimeADD = 0f;
                     ADinformPanel.SetActive(false);
                     rewardInform.SetActive(true);

@@ -120,6 +120,7 @@ public class yomobAD : MonoBehaviour
             {
                 MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().finishBanus.SetActive(false);
             }          
+            itemShow(recoveryType, rewardNumble, rewardNumble);
             butterFlyTest._decadeTimeADD = 0f;
             ADinformPanel.SetActive(false);
             rewardInform.SetActive(true);

@@ -39,7 +39,8 @@ public class chapterMain : MonoBehaviour {
         GetComponent<Button>().onClick.AddListener(closeOtherPanel);
         chapterIni();
         menuStateToggle.isOn = false;
-        
+        // OnGUI reads the butterfly panel, so it exists, hidden, from the start.
+        butterflyPanelShow(false);
     }
 
     #region OnEnbale
@@ -94,6 +95,44 @@ public class chapterMain : MonoBehaviour {
     void closeOtherPanel()
     {
         chapterToggle.GetComponent<ToggleGroup>().SetAllTogglesOff();
+    }
+
+    public void menuStateChange(bool _isOn)
+    {
+        if (_isOn) activeMenu(); else closeMenu();
+    }
+
+    // 菜单的面板开关
+    public void goldbeanPanelShow(bool _isOn)
+    {
+        goldbeanPanelInstante = menuPanelShow(goldbeanPanelInstante, "prefab/ui/goldbeanPanel", _isOn);
+    }
+
+    public void butterflyPanelShow(bool _isOn)
+    {
+        butterflyPanelInstante = menuPanelShow(butterflyPanelInstante, "prefab/ui/butterflyPanel", _isOn);
+    }
+
+    /// <summary>
+    /// Removed when closed: freshData reads its expMode whenever the list is enabled.
+    /// </summary>
+    public void achievementPanelShow(bool _isOn)
+    {
+        achievementPanelInstante = menuPanelShow(achievementPanelInstante, "prefab/ui/achievementPanel", _isOn);
+        if (!_isOn) Destroy(achievementPanelInstante);
+    }
+
+    GameObject menuPanelShow(GameObject _panel, string _path, bool _isOn)
+    {
+        if (!_panel)
+        {
+            _panel = Instantiate(Resources.Load(_path, typeof(GameObject))) as GameObject;
+            _panel.transform.SetParent(transform);
+            _panel.transform.localScale = Vector3.one;
+            _panel.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
+        }
+        _panel.SetActive(_isOn);
+        return _panel;
     }
     #endregion
 

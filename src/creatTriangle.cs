@@ -768,7 +768,8 @@ public class creatTriangle : MonoBehaviour {
     for (int i = 0; i< Triangle_Numble[DifficultyType]; i++)
     {
       triangleList[i].transform.DORotate(new Vector3(0, 0, 360), 2, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Incremental).SetEase(Ease.Linear);
-      triangleList[i].transform.DOLocalMove(Vector3.zero, 2).OnComplete(oncomplete01);
+      var collapse = triangleList[i].transform.DOLocalMove(Vector3.zero, 2);
+      if (i == 0) collapse.OnComplete(oncomplete01);
     }
   }
     void oncomplete01()
@@ -781,8 +782,6 @@ public class creatTriangle : MonoBehaviour {
 		triangleList[i].SetActive(false);
       }
 
-      // Because oncomplete01 runs once per triangle, the win panel coroutine is started that many
-      // times.
       StartCoroutine(MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().showWinPanel());
     }
 
@@ -807,12 +806,12 @@ public class creatTriangle : MonoBehaviour {
     }
 
        /// <summary>
-       /// The parameter is ignored; every child system is set to stop looping.
+       /// Sets every child system to loop or not.
        /// </summary>
        public static void particleLoopChange(bool _turnOffOrNot){
 					ParticleSystem[] p=finishEffect.GetComponentsInChildren<ParticleSystem>();
 					foreach(ParticleSystem t in p){
-						t.loop=false;
+						t.loop=_turnOffOrNot;
 
 					}
 			} 
