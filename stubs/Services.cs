@@ -37,16 +37,16 @@ namespace Together
     public static class TGSDK
     {
         static bool preloaded;
-        /// <summary>False: preloading fails, so no ad can be shown.</summary>
-        public static bool preloadSucceeds = true;
+        /// <summary>False: the preloaded ad is not loaded yet, so none can be shown.</summary>
+        public static bool adLoadable = true;
         /// <summary>The next show fails instead of finishing; a test may set it.</summary>
         public static bool nextShowFails;
         public static Action<string> AdShowSuccessCallback;
         public static Action<string> AdShowFailedCallback;
 
         public static void Initialize(string appid) { }
-        public static void PreloadAd() { if (preloadSucceeds) preloaded = true; }
-        public static bool CouldShowAd(string sceneid) { return preloaded; }
+        public static void PreloadAd() { preloaded = true; }
+        public static bool CouldShowAd(string sceneid) { return preloaded && adLoadable; }
         public static void ShowAd(string sceneid)
         {
             bool fails = nextShowFails;
