@@ -222,15 +222,14 @@ public static class Scene
         butterfly.ADButton = Add<Button>("butterflyADButton", butterfly.gameObject).gameObject;
         Engine.Register("prefab/ui/butterflyPanel", butterfly.gameObject);
 
-        var achievementPanel = Obj("achievementPanel", null);
-        ModeButton("expModeButton", achievementPanel, 4, 20, 3);
-        ModeButton("superModeButton", achievementPanel, 5, 50, 5);
-        var achievement = Obj("achievement", achievementPanel, typeof(achievement)).GetComponent<achievement>();
+        var achievement = Obj("achievementPanel", null, typeof(achievement)).GetComponent<achievement>();
+        ModeButton("expModeButton", achievement.gameObject, 4, 20, 3);
+        ModeButton("superModeButton", achievement.gameObject, 5, 50, 5);
         achievement.totalChry = Label("totalChry", achievement.gameObject, "").gameObject;
         achievement.loginDayFreshObject = Label("loginDay", achievement.gameObject, "Log in on 7 days to open super mode").gameObject;
         achievement.expModeInformButton = Add<Button>("expModeInform", achievement.gameObject).gameObject;
         achievement.surperMonderInformButtom = Add<Button>("superModeInform", achievement.gameObject).gameObject;
-        Engine.Register("prefab/ui/achievementPanel", achievementPanel);
+        Engine.Register("prefab/ui/achievementPanel", achievement.gameObject);
 
         var help = Obj("helpPanel", null, typeof(controlHelp)).GetComponent<controlHelp>();
         help.helpText = Label("helpText", help.gameObject, "");

@@ -83,6 +83,19 @@ namespace UnityEngine
             return sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(m => m.enabled).ToList();
         }
 
+        /// <summary>Start order: scene roots in turn, each hierarchy children first.</summary>
+        static List<MonoBehaviour> StartOrder()
+        {
+            var order = new List<MonoBehaviour>();
+            foreach (var root in Roots()) ChildrenFirst(root, order);
+            return order;
+        }
+        static void ChildrenFirst(GameObject go, List<MonoBehaviour> order)
+        {
+            foreach (var child in go.transform.children.ToList()) if (child.gameObject.active) ChildrenFirst(child.gameObject, order);
+            order.AddRange(go.components.OfType<MonoBehaviour>().Where(m => m.enabled));
+        }
+
         internal static void Step(Coroutine co)
         {
             Guard(() =>
@@ -100,9 +113,9 @@ namespace UnityEngine
             foreach (var action in nextFrame.ToList()) { nextFrame.Remove(action); Guard(action); }
             Input.DispatchMouse();
             List<MonoBehaviour> pending;
-            while ((pending = LiveScripts().Where(m => !m.started).ToList()).Count > 0)
+            while ((pending = StartOrder().Where(m => !m.started).ToList()).Count > 0)
                 foreach (var mb in pending) { mb.started = true; Call(mb, "Start"); }
-            foreach (var mb in LiveScripts()) if (mb.gameObject.activeInHierarchy && mb.enabled) Call(mb, "Update");
+            foreach (var mb in LiveScripts()) if (mb.started && mb.gameObject.activeInHierarchy && mb.enabled) Call(mb, "Update");
             foreach (var co in coroutines.ToList())
             {
                 if (!co.owner || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
@@ -117,7 +130,7 @@ namespace UnityEngine
                 Guard(() => m.Invoke(inv.owner, null));
             }
             DG.Tweening.DOTween.UpdateAll();
-            foreach (var mb in LiveScripts()) Call(mb, "OnGUI");
+            foreach (var mb in LiveScripts()) if (mb.started) Call(mb, "OnGUI");
             foreach (var d in destroyQueue.ToList())
             {
                 if (d.due > frame) continue;

@@ -5,8 +5,6 @@ using Xunit;
 
 public class LevelTests
 {
-    static string[] Stars(int from, int to) { return Enumerable.Range(from, to - from + 1).Select(i => "magicLevelStar" + i + "=2").ToArray(); }
-
     /// <summary>The slots after turning a point, by the turning order of the geometry table.</summary>
     static int[] Turn(int[] slots, int point)
     {
@@ -16,7 +14,7 @@ public class LevelTests
         return turned;
     }
 
-    static void OpenLevel(int level)
+    public static void OpenLevel(int level)
     {
         Play.Do("click startButton");
         chapterMain.chapterCellList[(level - 1) / 6].GetComponent<Button>().onClick.Invoke();
@@ -27,7 +25,7 @@ public class LevelTests
     [Fact]
     public void ChapterListShowsCellsCountersAndMenu()
     {
-        Play.Later(Stars(1, 6).Concat(new[] { "totalGoldbean=70", "totalButterfly=9", "savingAdShowTime=100000000000" }).ToArray());
+        Play.Later(Play.Stars(1, 6).Concat(new[] { "totalGoldbean=70", "totalButterfly=9", "savingAdShowTime=100000000000" }).ToArray());
         Play.Do("click startButton");
         Assert.False(MainUIControl.mainPlayUI.activeSelf);
         var cells = chapterMain.chapterCellList;
@@ -93,7 +91,7 @@ public class LevelTests
     [Fact]
     public void TheSixthFullLevelShowsTheChapterPopupOnce()
     {
-        Play.Later(Stars(1, 5).Concat(new[] { "magicLeveling=6" }).ToArray());
+        Play.Later(Play.Stars(1, 5).Concat(new[] { "magicLeveling=6" }).ToArray());
         OpenLevel(6);
         Play.Do(Play.TapPoint(3), Play.TapPoint(0), Play.TapPoint(0), "wait 6");
         Assert.Equal("1", Play.Text("fullChapterText"));
@@ -126,7 +124,7 @@ public class LevelTests
     [Fact]
     public void WindmillPointsTurnAfterEverySecondTap()
     {
-        Play.Later(Stars(1, 6).Concat(new[] { "magicLeveling=9" }).ToArray());
+        Play.Later(Play.Stars(1, 6).Concat(new[] { "magicLeveling=9" }).ToArray());
         OpenLevel(9);
         var start = Play.Slots();
         Play.Do(Play.TapPoint(1));
@@ -139,7 +137,7 @@ public class LevelTests
     [Fact]
     public void AColourSixTriangleSwitchesWithColourFive()
     {
-        Play.Later(Stars(1, 6).Concat(new[] { "magicLeveling=12" }).ToArray());
+        Play.Later(Play.Stars(1, 6).Concat(new[] { "magicLeveling=12" }).ToArray());
         OpenLevel(12);
         var six = level6Panel.clone_matrix.GetComponent<creatTriangle>().triangleList.Single(t => t.GetComponent<triangleSelf>().triangle_color == 6).GetComponent<triangleSelf>();
         Play.Do(Play.TapPoint(1));

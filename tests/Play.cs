@@ -22,7 +22,7 @@ static class Play
         return value;
     }
 
-    static void ResetStatics()
+    public static void ResetStatics()
     {
         var fields = new[] { typeof(creatTriangle), typeof(Engine) }.Select(t => t.Assembly).SelectMany(a => a.GetTypes())
             .Where(t => !t.ContainsGenericParameters)
@@ -54,6 +54,8 @@ static class Play
         foreach (var line in lines) Program.Execute(line, output);
         return output.ToString();
     }
+
+    public static string[] Stars(int from, int to) { return Enumerable.Range(from, to - from + 1).Select(i => "magicLevelStar" + i + "=2").ToArray(); }
 
     public static GameObject Find(string name) { return GameObject.Find(name); }
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
