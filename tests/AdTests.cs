@@ -1,0 +1,110 @@
+using System;
+using Together;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class AdTests
+{
+    /// <summary>A player whose ad wait has long passed, with the ad panel open from the butterfly panel.</summary>
+    static void OpenAdPanel(bool tgsdk, Action setUp = null)
+    {
+        Play.Start(tgsdk, new[] { "startEver=1", "magicLeveling=1", "savingAdShowTime=100000000000" });
+        Play.Do("click startButton");
+        setUp?.Invoke();
+        Assert.NotNull(Play.Find("redPointOfButterfly"));
+        Play.Do("click butterflyToggle", "click butterflyADButton");
+        Assert.NotNull(Play.Find("ADPanel(Clone)"));
+    }
+
+    static void AssertButterflyReward()
+    {
+        Assert.Equal(15, loginStartMode.totalButterfly);
+        Assert.Equal(15, PlayerPrefs.GetInt("totalButterfly"));
+        Assert.Equal("+5", Play.Text("butterflyItemText"));
+        Assert.True(butterFlyTest._decadeTimeADD < 1);
+        Assert.True(DateTime.UtcNow.ToFileTimeUtc() - long.Parse(PlayerPrefs.GetString("savingAdShowTime")) < 100000000);
+        Assert.Null(Play.Find("ADinformPanel"));
+        Assert.Null(Play.Find("redPointOfButterfly"));
+    }
+
+    [Fact]
+    public void UnityAdsPaysButterfliesAndCloses()
+    {
+        OpenAdPanel(false);
+        Play.Do("click ADContinueButton", "wait 0.1");
+        AssertButterflyReward();
+        Play.Do("click ADClosePanel", "wait 1");
+        Assert.NotNull(Play.Find("ADPanel(Clone)"));
+        Play.Do("wait 0.4");
+        Assert.Null(Play.Find("ADPanel(Clone)"));
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void UnityAdsTimesOutAndSkippedOrFailedAdsPayNothing()
+    {
+        OpenAdPanel(false, () => Advertisement.isSupported = false);
+        Play.Do("click ADContinueButton", "wait 4.5");
+        Assert.Null(Play.Find("ADRetryButton"));
+        Play.Do("wait 1");
+        Assert.NotNull(Play.Find("ADRetryButton"));
+        Assert.Equal(AdsManager.PlayAdsState.LoadFaild, Play.Get<AdsManager>("ADPanel(Clone)").mPlayADState);
+
+        foreach (var result in new[] { ShowResult.Skipped, ShowResult.Failed })
+        {
+            OpenAdPanel(false);
+            Advertisement.nextResult = result;
+            Play.Do("click ADContinueButton", "wait 0.1");
+            Assert.Equal(10, loginStartMode.totalButterfly);
+            Assert.NotNull(Play.Find("ADinformPanel"));
+        }
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void UnityAdsRewardBranches()
+    {
+        OpenAdPanel(false, () => Play.Do("click chapter00(Clone)"));
+        var ad = Play.Get<AdsManager>("ADPanel(Clone)");
+        ad.levelInQuest = 3;
+        Play.Do("click ADContinueButton", "wait 0.1");
+        Assert.Equal(2, PlayerPrefs.GetInt("magicLevelStar3"));
+        Assert.Equal("3 **", chapterCell.level6PanelInstante.GetComponent<level6Panel>().levelCellList[2].GetComponentInChildren<UnityEngine.UI.Text>().text);
+
+        OpenAdPanel(false);
+        ad = Play.Get<AdsManager>("ADPanel(Clone)");
+        ad.levelInQuest = -1;
+        ad.recoveryType = 1;
+        ad.rewardNumble = 30;
+        Play.Do("click ADContinueButton", "wait 0.1");
+        Assert.False(MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().finishBanus.activeSelf);
+        Assert.Equal(30, loginStartMode.totalGoldbean);
+        Assert.Equal(10, loginStartMode.totalButterfly);
+        Assert.Equal("+30", Play.Text("goldbeanItemText"));
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void TgsdkPaysButterfliesRetriesAndFails()
+    {
+        OpenAdPanel(true);
+        Play.Do("click ADContinueButton", "wait 0.1");
+        AssertButterflyReward();
+
+        OpenAdPanel(true, () => TGSDK.adLoadable = false);
+        Play.Do("click ADContinueButton", "wait 5.5");
+        Assert.Equal(10, loginStartMode.totalButterfly);
+        TGSDK.adLoadable = true;
+        Play.Do("click ADRetryButton", "wait 0.1");
+        AssertButterflyReward();
+
+        OpenAdPanel(true, () => TGSDK.nextShowFails = true);
+        Play.Do("click ADContinueButton", "wait 0.1");
+        Assert.Equal(10, loginStartMode.totalButterfly);
+        Assert.Equal(yomobAD.PlayAdsState.Failed, Play.Get<yomobAD>("ADPanel(Clone)").mPlayADState);
+        Play.Do("click ADBackCloseButton", "wait 1.4");
+        Assert.Null(Play.Find("ADPanel(Clone)"));
+        Play.NoErrors();
+    }
+}
