@@ -64,6 +64,7 @@ public class LevelTests
         Assert.Equal(1, creatTriangle.GameWinPre);
 
         Play.Do("wait 6");
+        Assert.True(creatTriangle.finishEffect.loop);
         Assert.NotNull(Play.Find("winPanel"));
         Assert.Equal(10, loginStartMode.totalGoldbean);
         Assert.Equal(2, PlayerPrefs.GetInt("magicLevelStar1"));
