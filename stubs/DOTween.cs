@@ -114,11 +114,11 @@ namespace DG.Tweening
         }
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            return Rotate(target, () => target.rotation.eulerAngles, v => target.rotation = Quaternion.Euler(v), endValue, duration, mode);
+            return Rotate(target, () => target.rotation.eulerAngles, v => target.rotation = Quaternion.Euler(v.x, v.y, v.z), endValue, duration, mode);
         }
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            return Rotate(target, () => target.localRotation.eulerAngles, v => target.localRotation = Quaternion.Euler(v), endValue, duration, mode);
+            return Rotate(target, () => target.localRotation.eulerAngles, v => target.localRotation = Quaternion.Euler(v.x, v.y, v.z), endValue, duration, mode);
         }
         /// <summary>FastBeyond360 turns by the whole given angle; Fast takes the short way to it.</summary>
         static Tweener Rotate(Transform target, Func<Vector3> euler, Action<Vector3> set, Vector3 endValue, float duration, RotateMode mode)

@@ -173,6 +173,5 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return 1f / Engine.framesPerSecond; } }
-        public static float time { get { return (float)Engine.frame / Engine.framesPerSecond; } }
     }
 }

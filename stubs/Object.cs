@@ -102,7 +102,6 @@ namespace UnityEngine
             if (activeInHierarchy) Engine.Awaken(c);
             return c;
         }
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -135,7 +134,6 @@ namespace UnityEngine
         [NonSerialized] GameObject owner;
         public GameObject gameObject { get { return owner; } internal set { owner = value; name = value.name; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
@@ -181,8 +179,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }

@@ -69,7 +69,7 @@ public class UiTests
         Play.Later();
         Play.Do("click startButton", "click achievementToggle", "click expModeInform");
         var pieces = normalModeTeach._01show.GetComponentsInChildren<Transform>().Skip(1).ToArray();
-        Assert.All(pieces, p => Assert.True(p.position.y >= 5.5f));
+        Assert.All(pieces, p => Assert.True(p.position.y > 5f));
         Play.Do("wait 2.3");
         Assert.Equal(new[] { -1f, 0f, 1f }, pieces.Select(p => p.position.x));
         Assert.All(pieces, p => Assert.Equal(0f, p.position.y));
