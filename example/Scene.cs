@@ -125,8 +125,7 @@ public static class Scene
         Obj("bestTime", ui.gameObject, typeof(Text), typeof(bestPlayTime));
         ui.winPanel = Inactive(Obj("winPanel", ui.gameObject));
         Label("winText", ui.winPanel, "Every colour is one piece!");
-        ui.finishBanus = Obj("finishBanus", ui.winPanel);
-        Label("finishBanusText", ui.finishBanus, "");
+        ui.finishBanus = Label("finishBanus", ui.winPanel, "Watch an ad for a bonus").gameObject;
         ui.backButton = Add<Button>("winBackButton", ui.winPanel);
         Engine.Register("prefab/ui/gamingUI", ui.gameObject);
     }
@@ -160,7 +159,6 @@ public static class Scene
 
         var cell = Obj("chapter00", null, typeof(Button), typeof(chapterCell)).GetComponent<chapterCell>();
         cell.chapterNameText = Label("chapterName", cell.gameObject, "");
-        cell.lockImage = Obj("lock", cell.gameObject);
         Engine.Register("prefab/ui/chapter00", cell.gameObject);
     }
 
@@ -187,7 +185,6 @@ public static class Scene
         var present = Obj("present", panel.levelCellList[5], typeof(presentImageState)).GetComponent<presentImageState>();
         present.presentNameText = Label("presentName", present.gameObject, "");
         present.presentWonImage = Obj("presentWon", present.gameObject);
-        panel.closeButton = Add<Button>("levelPanelClose", panel.gameObject);
         Engine.Register("prefab/ui/level6Panel", panel.gameObject);
     }
 

@@ -14,10 +14,6 @@ public class butterflyPanel : MonoBehaviour {
 		ADButton.GetComponent<Button>().onClick.AddListener(showADPanel);
 	}
 
-	void Update () {
-		ADButton.GetComponent<Button>().interactable = anythingReady();
-	}
-
 	public bool anythingReady()
 	{
 		return butterFlyTest._decadeTimeADD >= butterFlyTest.recoveryTimeNumble[butterFlyTest.ADTimeLevel];

@@ -11,7 +11,6 @@ public class chapterCell : MonoBehaviour {
 	public string chapterName;
 	public int unLockFullNeed;
 	public Text chapterNameText;
-	public GameObject lockImage;
 
 	void Start () {
 		GetComponent<Button>().onClick.AddListener(showLevel6Panel);
@@ -20,9 +19,7 @@ public class chapterCell : MonoBehaviour {
 	public void freshState()
 	{
 		chapterNameText.text = chapterName;
-		bool locked = chapterMain.fullChapter < unLockFullNeed;
-		lockImage.SetActive(locked);
-		GetComponent<Button>().interactable = !locked;
+		GetComponent<Button>().interactable = chapterMain.fullChapter >= unLockFullNeed;
 	}
 
 	void showLevel6Panel()

@@ -53,7 +53,6 @@ public class gamePlayUI : MonoBehaviour {
 
 		winPanel.SetActive(true);
 		finishBanus.SetActive(true);
-		finishBanus.GetComponentInChildren<Text>().text = "+" + awardGoldbean;
 	}
 
 	void backToChapter()

@@ -13,7 +13,6 @@ public class level6Panel : MonoBehaviour {
 	public int enterCostButterfly;
 	public int awardbeanInLevel;
 	public List<GameObject> levelCellList;
-	public Button closeButton;
 
 	void Start () {
 		for (int k = 0; k < levelCellList.Count; k++)
@@ -21,7 +20,6 @@ public class level6Panel : MonoBehaviour {
 			int index = k;
 			levelCellList[k].GetComponent<Button>().onClick.AddListener(() => enterLevel(minChapterLevel + index));
 		}
-		closeButton.onClick.AddListener(() => gameObject.SetActive(false));
 	}
 
 	/// <summary>
