@@ -11,7 +11,12 @@ public class getFullChapter : MonoBehaviour {
 	public Button closeButton;
 
 	void Start () {
-		closeButton.onClick.AddListener(() => Destroy(gameObject));
+		closeButton.onClick.AddListener(closeThis);
+	}
+
+	void closeThis()
+	{
+		Destroy(gameObject);
 	}
 
 	void Update () {

@@ -67,7 +67,6 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;

@@ -130,7 +130,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { LinuxPlayer, IPhonePlayer, Android }
-    public enum SystemLanguage { ChineseSimplified, English, French, German, Japanese }
+    public enum SystemLanguage { ChineseSimplified, English, French }
 
     public static class Application
     {
@@ -153,15 +153,13 @@ namespace UnityEngine
         public float startRotation;
         public Color startColor = Color.white;
         public bool loop = true;
-        [NonSerialized] public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1;
-        [NonSerialized] public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 }

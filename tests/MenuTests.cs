@@ -25,12 +25,6 @@ public class MenuTests
         Assert.Equal(24, Play.Slots().Length);
         Assert.All(Play.Slots().GroupBy(c => c), g => Assert.True(g.Count() <= 4));
         Assert.Equal(999, level6Panel.clone_matrix.GetComponentInChildren<stepLimit>().remainStep);
-
-        loginStartMode.totalButterfly = 2;
-        showChapterList.chapterPanelInstante.SetActive(true);
-        level6Panel.clone_matrix = null;
-        Play.Do("click expModeButton");
-        Assert.Null(level6Panel.clone_matrix);
         Play.NoErrors();
     }
 

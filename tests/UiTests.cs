@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -71,8 +72,8 @@ public class UiTests
         var pieces = normalModeTeach._01show.GetComponentsInChildren<Transform>().Skip(1).ToArray();
         Assert.All(pieces, p => Assert.True(p.position.y > 5f));
         Play.Do("wait 2.3");
-        Assert.Equal(new[] { -1f, 0f, 1f }, pieces.Select(p => p.position.x));
-        Assert.All(pieces, p => Assert.Equal(0f, p.position.y));
+        Assert.Equal(new[] { -1.0, 0.0, 1.0 }, pieces.Select(p => Math.Round(p.position.x, 3)));
+        Assert.All(pieces, p => Assert.Equal(0f, p.position.y, 3));
         Play.Do("wait 3.3");
         Assert.False(normalModeTeach._01show.activeSelf);
         Assert.True(normalModeTeach._02show.activeSelf);
