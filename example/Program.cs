@@ -1,5 +1,6 @@
-// The console start: builds the scene, then reads typed commands (show, click NAME, tap X Y, wait S, quit).
+// The console start: builds the scene, then reads typed commands (show, click NAME [N], tap X Y, wait S, quit).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -35,7 +36,7 @@ public static class Program
         switch (words[0])
         {
             case "show": output.Write(Show()); break;
-            case "click": output.WriteLine(Click(words.Length > 1 ? words[1] : "")); break;
+            case "click": output.WriteLine(Click(words.Length > 1 ? words[1] : "", words.Length > 2 ? int.Parse(words[2]) : 1)); break;
             case "tap":
                 Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
                 output.WriteLine("tapped " + words[1] + " " + words[2]);
@@ -45,7 +46,7 @@ public static class Program
                 output.WriteLine("waited " + words[1] + " s");
                 break;
             case "quit": return false;
-            default: output.WriteLine("commands: show, click NAME, tap X Y, wait S, quit"); break;
+            default: output.WriteLine("commands: show, click NAME [N], tap X Y, wait S, quit"); break;
         }
         if (Engine.quit) output.WriteLine("the game quit");
         return !Engine.quit;
@@ -59,11 +60,11 @@ public static class Program
         Engine.RunFrame();
     }
 
-    /// <summary>A Button's onClick, a Toggle flips, else a tap at the object.</summary>
-    public static string Click(string name)
+    /// <summary>The Nth active object so named, in show's order: a Button's onClick, a Toggle flips, else a tap at the object.</summary>
+    public static string Click(string name, int n = 1)
     {
-        var go = GameObject.Find(name);
-        if (!go) return "no active object named " + name;
+        var go = Engine.Roots().SelectMany(Tree).Where(g => g.name == name).ElementAtOrDefault(n - 1);
+        if (!go) return "no active object named " + name + (n > 1 ? " " + n : "");
         var button = go.GetComponent<Button>();
         var toggle = go.GetComponent<Toggle>();
         if (button)
@@ -79,6 +80,11 @@ public static class Program
         }
         Engine.RunFrame();
         return "clicked " + name;
+    }
+
+    static IEnumerable<GameObject> Tree(GameObject go)
+    {
+        return new[] { go }.Concat(go.transform.Cast<Transform>().Where(c => c.gameObject.activeSelf).SelectMany(c => Tree(c.gameObject)));
     }
 
     public static string Show()

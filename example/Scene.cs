@@ -151,6 +151,7 @@ public static class Scene
         main.menuStateToggle.onValueChanged.AddPersistentListener(main, "menuStateChange");
         main.chapterToggle = Obj("chapterToggle", panel, typeof(ToggleGroup));
         var group = main.chapterToggle.GetComponent<ToggleGroup>();
+        group.allowSwitchOff = true;
         main.buttonAnimation01 = MenuToggle("goldbeanToggle", main, group, "goldbeanPanelShow");
         main.buttonAnimation02 = MenuToggle("butterflyToggle", main, group, "butterflyPanelShow");
         main.buttonAnimation03 = MenuToggle("achievementToggle", main, group, "achievementPanelShow");
@@ -185,6 +186,7 @@ public static class Scene
         var present = Obj("present", panel.levelCellList[5], typeof(presentImageState)).GetComponent<presentImageState>();
         present.presentNameText = Label("presentName", present.gameObject, "");
         present.presentWonImage = Obj("presentWon", present.gameObject);
+        At(Obj("levelPanelClose", panel.gameObject, typeof(CloseMyself)), 6, -6).GetComponent<CloseMyself>().CloseSelf = panel.gameObject;
         Engine.Register("prefab/ui/level6Panel", panel.gameObject);
     }
 

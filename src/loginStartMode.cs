@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the butterfly and gold bean totals, and counts the days the game was started on;
+/// Keeps the butterfly and gold bean totals, loads the used skin, and counts the days the game was started on;
 /// at superModeLoginDays days super mode is unlocked.
 /// </summary>
 public class loginStartMode : MonoBehaviour {
@@ -16,6 +16,11 @@ public class loginStartMode : MonoBehaviour {
 		totalButterfly = PlayerPrefs.GetInt("totalButterfly", startButterfly);
 		totalGoldbean = PlayerPrefs.GetInt("totalGoldbean", 0);
 		skinCellUI.usedSkinPlankey = PlayerPrefs.GetInt("usedSkinPlankey", 0);
+		skinCellUI.usedSkinPlan = new Sprite[goldbeanPanel.skinImageNumble];
+		for (int i = 0; i < goldbeanPanel.skinImageNumble; i++)
+		{
+			skinCellUI.usedSkinPlan[i] = Instantiate(Resources.Load("flower/" + skinCellUI.usedSkinPlankey + "/" + i, typeof(Sprite))) as Sprite;
+		}
 
 		string today = System.DateTime.Now.ToString("yyyy-MM-dd");
 		loginDayCount = PlayerPrefs.GetInt("loginDayCount", 0);

@@ -83,7 +83,8 @@ namespace UnityEngine.UI
 
         public ToggleGroup group { get { return m_Group; } set { m_Group = value; } }
 
-        /// <summary>A change calls the listeners; turning on turns the others of its group off.</summary>
+        /// <summary>A change calls the listeners; turning on turns the others of its group off. The group's last
+        /// toggle stays on unless the group allows switching off, and then calls its listeners with true.</summary>
         public bool isOn
         {
             get { return m_IsOn; }
@@ -91,20 +92,30 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
-                if (value && m_Group)
+                if (m_Group && (value || !m_Group.allowSwitchOff && !m_Group.Members().Any(t => t.isOn)))
+                {
+                    m_IsOn = true;
                     foreach (var other in m_Group.Members()) if (other != this) other.isOn = false;
-                onValueChanged.Invoke(value);
+                }
+                onValueChanged.Invoke(m_IsOn);
             }
         }
     }
 
     public class ToggleGroup : Behaviour
     {
+        public bool allowSwitchOff;
         internal IEnumerable<Toggle> Members()
         {
             return Engine.sceneObjects.SelectMany(g => g.components.OfType<Toggle>()).Where(t => t.group == this).ToList();
         }
-        public void SetAllTogglesOff() { foreach (var t in Members()) t.isOn = false; }
+        public void SetAllTogglesOff()
+        {
+            bool keep = allowSwitchOff;
+            allowSwitchOff = true;
+            foreach (var t in Members()) t.isOn = false;
+            allowSwitchOff = keep;
+        }
     }
 
     public class ScrollRect : Behaviour

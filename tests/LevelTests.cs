@@ -103,6 +103,11 @@ public class LevelTests
 
         Play.Do("click level6", "wait 1.5", Play.TapPoint(3), Play.TapPoint(0), Play.TapPoint(0), "wait 6");
         Assert.Null(GameObject.Find("getFullChapter(Clone)"));
+
+        Play.Do("click winBackButton", "click chapter00(Clone) 2");
+        Assert.Equal("7 ", Play.Text("levelText"));
+        Play.Do("click levelPanelClose");
+        Assert.False(chapterCell.level6PanelInstante.activeSelf);
         Play.NoErrors();
     }
 

@@ -96,21 +96,23 @@ public class MenuTests
         Assert.Equal("1000", cells[1].priceText.text);
         Assert.True(cells[0].Usedtext.activeSelf);
 
-        cells[1].GetComponentInChildren<Toggle>().isOn = true;
+        Play.Do("click skinToggle 2");
         Assert.Equal(500, loginStartMode.totalGoldbean);
         Assert.True(cells[1].Usedtext.activeSelf && !cells[0].Usedtext.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("usedSkinPlankey"));
+        Assert.Same(cells[1].skinPlan, skinCellUI.usedSkinPlan);
 
-        cells[2].GetComponentInChildren<Toggle>().isOn = true;
+        Play.Do("click skinToggle 3");
         Assert.False(cells[2].GetComponentInChildren<Toggle>().isOn);
         Assert.True(cells[1].GetComponentInChildren<Toggle>().isOn && cells[1].Usedtext.activeSelf);
         Assert.Equal(1, skinCellUI.usedSkinPlankey);
 
-        cells[0].GetComponentInChildren<Toggle>().isOn = true;
-        cells[1].GetComponentInChildren<Toggle>().isOn = true;
+        Play.Do("click skinToggle 2");
+        Assert.True(cells[1].GetComponentInChildren<Toggle>().isOn && cells[1].Usedtext.activeSelf);
+        Play.Do("click skinToggle 1", "click skinToggle 2");
         Assert.Equal(500, loginStartMode.totalGoldbean);
 
-        Play.Do("click goldbeanToggle");
+        Play.Later("usedSkinPlankey=1");
         LevelTests.OpenLevel(1);
         var triangle = level6Panel.clone_matrix.GetComponent<creatTriangle>().triangleList[0].GetComponent<triangleSelf>();
         Assert.Equal("flower/1/" + triangle.triangle_color, triangle.GetComponent<SpriteRenderer>().sprite.name.Replace("(Clone)", ""));
