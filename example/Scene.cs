@@ -125,7 +125,8 @@ public static class Scene
         Obj("bestTime", ui.gameObject, typeof(Text), typeof(bestPlayTime));
         ui.winPanel = Inactive(Obj("winPanel", ui.gameObject));
         Label("winText", ui.winPanel, "Every colour is one piece!");
-        ui.finishBanus = Label("finishBanus", ui.winPanel, "Watch an ad for a bonus").gameObject;
+        ui.finishBanus = Add<Button>("finishBanus", ui.winPanel).gameObject;
+        Label("finishBanusText", ui.finishBanus, "Watch an ad for a bonus");
         ui.backButton = Add<Button>("winBackButton", ui.winPanel);
         Engine.Register("prefab/ui/gamingUI", ui.gameObject);
     }
@@ -263,7 +264,8 @@ public static class Scene
     static void ADPanel(bool tgsdk)
     {
         var panel = Obj("ADPanel", null, tgsdk ? typeof(yomobAD) : typeof(AdsManager));
-        var retry = Inactive(Add<Button>("ADRetryButton", panel).gameObject);
+        var retry = Add<Button>("ADRetryButton", panel);
+        retry.gameObject.SetActive(false);
         var backClose = Add<Button>("ADBackCloseButton", panel).gameObject;
         var closePanel = Add<Button>("ADClosePanel", panel).gameObject;
         var continu = Add<Button>("ADContinueButton", panel);
@@ -276,16 +278,17 @@ public static class Scene
         if (tgsdk)
         {
             var ad = panel.GetComponent<yomobAD>();
-            ad.ADRetryBuffingButton = retry; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
+            ad.ADRetryBuffingButton = retry.gameObject; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
             ad.ADinformPanel = inform; ad.rewardInform = reward; ad.butterflyItem = butterflyItem; ad.goldbeanItem = goldbeanItem;
             continu.onClick.AddPersistentListener(ad, "ShowRewardedAd");
         }
         else
         {
             var ad = panel.GetComponent<AdsManager>();
-            ad.ADRetryBuffingButton = retry; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
+            ad.ADRetryBuffingButton = retry.gameObject; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
             ad.ADinformPanel = inform; ad.rewardInform = reward; ad.butterflyItem = butterflyItem; ad.goldbeanItem = goldbeanItem;
             continu.onClick.AddPersistentListener(ad, "ShowRewardedAd");
+            retry.onClick.AddPersistentListener(ad, "ShowRewardedAd");
         }
         Engine.Register("prefab/ui/ADPanel", panel);
     }

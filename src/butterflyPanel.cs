@@ -21,12 +21,24 @@ public class butterflyPanel : MonoBehaviour {
 
 	void showADPanel()
 	{
-		if (!ADPanel && anythingReady())
+		if (anythingReady())
+		{
+			openADPanel();
+		}
+	}
+
+	/// <summary>
+	/// Makes the rewarded-ad panel under the Canvas unless it is open already.
+	/// </summary>
+	public static GameObject openADPanel()
+	{
+		if (!ADPanel)
 		{
 			ADPanel = (GameObject)Instantiate(Resources.Load("prefab/ui/ADPanel", typeof(GameObject)));
 			ADPanel.transform.SetParent(FindObjectOfType<Canvas>().transform);
 			ADPanel.transform.localScale = Vector3.one;
 			ADPanel.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
 		}
+		return ADPanel;
 	}
 }

@@ -15,6 +15,7 @@ public class gamePlayUI : MonoBehaviour {
 
 	void Start () {
 		backButton.onClick.AddListener(backToChapter);
+		finishBanus.GetComponent<Button>().onClick.AddListener(showFinishBanusAD);
 	}
 
 	public void clickShow()
@@ -55,9 +56,32 @@ public class gamePlayUI : MonoBehaviour {
 		finishBanus.SetActive(true);
 	}
 
+	/// <summary>
+	/// The finish bonus: a rewarded ad that pays this win's gold beans again.
+	/// </summary>
+	void showFinishBanusAD()
+	{
+		GameObject panel = butterflyPanel.openADPanel();
+		AdsManager unityAD = panel.GetComponent<AdsManager>();
+		if (unityAD)
+		{
+			unityAD.recoveryType = 1;
+			unityAD.levelInQuest = -1;
+			unityAD.rewardNumble = awardGoldbean;
+		}
+		yomobAD tgsdkAD = panel.GetComponent<yomobAD>();
+		if (tgsdkAD)
+		{
+			tgsdkAD.recoveryType = 1;
+			tgsdkAD.levelInQuest = -1;
+			tgsdkAD.rewardNumble = awardGoldbean;
+		}
+	}
+
 	void backToChapter()
 	{
 		Destroy(level6Panel.clone_matrix);
+		creatTriangle.particleLoopChange(false);
 		winPanel.SetActive(false);
 		MainUIControl.gamePlayUI.SetActive(false);
 		showChapterList.chapterPanelInstante.SetActive(true);

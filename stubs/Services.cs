@@ -16,13 +16,13 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         static bool initialized;
-        /// <summary>False: Initialize does nothing, so no ad is ever ready.</summary>
+        /// <summary>False: no ad is ready, as while the service cannot be reached.</summary>
         public static bool isSupported = true;
         /// <summary>What the next ad answers; a test may set another result.</summary>
         public static ShowResult nextResult = ShowResult.Finished;
 
-        public static void Initialize(string gameId, bool testMode) { if (isSupported) initialized = true; }
-        public static bool IsReady(string placementId) { return initialized; }
+        public static void Initialize(string gameId, bool testMode) { initialized = true; }
+        public static bool IsReady(string placementId) { return initialized && isSupported; }
         public static void Show(string placementId, ShowOptions showOptions)
         {
             var result = nextResult;

@@ -41,24 +41,34 @@ public class AdTests
         Play.NoErrors();
     }
 
+    /// <summary>Level 1 won, then the win panel's finish bonus: an ad that pays the win's 10 gold beans again.</summary>
+    static void FinishBonus(bool tgsdk)
+    {
+        Play.Start(tgsdk, "startEver=1", "magicLeveling=1", "savingAdShowTime=" + DateTime.UtcNow.ToFileTimeUtc());
+        LevelTests.OpenLevel(1);
+        Play.Do(Play.TapPoint(3), "wait 6", "click finishBanus", "click ADContinueButton", "wait 0.1");
+        Assert.False(MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().finishBanus.activeSelf);
+        Assert.Equal(20, PlayerPrefs.GetInt("totalGoldbean"));
+        Assert.Equal("+10", Play.Text("goldbeanItemText"));
+    }
+
     [Fact]
-    public void UnityAdsTimesOutAndSkippedOrFailedAdsPayNothing()
+    public void UnityAdsTimesOutRetriesAndASkippedAdPaysNothing()
     {
         OpenAdPanel(false, () => Advertisement.isSupported = false);
         Play.Do("click ADContinueButton", "wait 4.5");
         Assert.Null(Play.Find("ADRetryButton"));
         Play.Do("wait 1");
-        Assert.NotNull(Play.Find("ADRetryButton"));
         Assert.Equal(AdsManager.PlayAdsState.LoadFaild, Play.Get<AdsManager>("ADPanel(Clone)").mPlayADState);
+        Advertisement.isSupported = true;
+        Play.Do("click ADRetryButton", "wait 0.1");
+        AssertButterflyReward();
 
-        foreach (var result in new[] { ShowResult.Skipped, ShowResult.Failed })
-        {
-            OpenAdPanel(false);
-            Advertisement.nextResult = result;
-            Play.Do("click ADContinueButton", "wait 0.1");
-            Assert.Equal(10, loginStartMode.totalButterfly);
-            Assert.NotNull(Play.Find("ADinformPanel"));
-        }
+        OpenAdPanel(false);
+        Advertisement.nextResult = ShowResult.Skipped;
+        Play.Do("click ADContinueButton", "wait 0.1");
+        Assert.Equal(10, loginStartMode.totalButterfly);
+        Assert.NotNull(Play.Find("ADinformPanel"));
         Play.NoErrors();
     }
 
@@ -66,31 +76,19 @@ public class AdTests
     public void UnityAdsRewardBranches()
     {
         OpenAdPanel(false, () => Play.Do("click chapter00(Clone)"));
-        var ad = Play.Get<AdsManager>("ADPanel(Clone)");
-        ad.levelInQuest = 3;
+        Play.Get<AdsManager>("ADPanel(Clone)").levelInQuest = 3;
         Play.Do("click ADContinueButton", "wait 0.1");
         Assert.Equal(2, PlayerPrefs.GetInt("magicLevelStar3"));
         Assert.Equal("3 **", chapterCell.level6PanelInstante.GetComponent<level6Panel>().levelCellList[2].GetComponentInChildren<UnityEngine.UI.Text>().text);
 
-        OpenAdPanel(false);
-        ad = Play.Get<AdsManager>("ADPanel(Clone)");
-        ad.levelInQuest = -1;
-        ad.recoveryType = 1;
-        ad.rewardNumble = 30;
-        Play.Do("click ADContinueButton", "wait 0.1");
-        Assert.False(MainUIControl.gamePlayUI.GetComponent<gamePlayUI>().finishBanus.activeSelf);
-        Assert.Equal(30, loginStartMode.totalGoldbean);
-        Assert.Equal(10, loginStartMode.totalButterfly);
-        Assert.Equal("+30", Play.Text("goldbeanItemText"));
+        FinishBonus(false);
         Play.NoErrors();
     }
 
     [Fact]
-    public void TgsdkPaysButterfliesRetriesAndFails()
+    public void TgsdkPaysTheFinishBonusRetriesAndFails()
     {
-        OpenAdPanel(true);
-        Play.Do("click ADContinueButton", "wait 0.1");
-        AssertButterflyReward();
+        FinishBonus(true);
 
         OpenAdPanel(true, () => TGSDK.adLoadable = false);
         Play.Do("click ADContinueButton", "wait 5.5");

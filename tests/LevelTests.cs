@@ -70,7 +70,9 @@ public class LevelTests
         Assert.Equal(2, PlayerPrefs.GetInt("magicLevelStar1"));
         Assert.Equal(2, PlayerPrefs.GetInt("magicLeveling"));
 
-        Play.Do("click winBackButton", "click chapter00(Clone)");
+        Play.Do("click winBackButton");
+        Assert.False(creatTriangle.finishEffect.loop);
+        Play.Do("click chapter00(Clone)");
         Assert.True(showChapterList.chapterPanelInstante.activeSelf);
         Assert.True(level6Panel.clone_matrix == null);
         Assert.Equal("1 **", Play.Text("levelText"));
