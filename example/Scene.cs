@@ -264,8 +264,7 @@ public static class Scene
     static void ADPanel(bool tgsdk)
     {
         var panel = Obj("ADPanel", null, tgsdk ? typeof(yomobAD) : typeof(AdsManager));
-        var retry = Add<Button>("ADRetryButton", panel);
-        retry.gameObject.SetActive(false);
+        var retry = Inactive(Add<Button>("ADRetryButton", panel).gameObject);
         var backClose = Add<Button>("ADBackCloseButton", panel).gameObject;
         var closePanel = Add<Button>("ADClosePanel", panel).gameObject;
         var continu = Add<Button>("ADContinueButton", panel);
@@ -278,17 +277,17 @@ public static class Scene
         if (tgsdk)
         {
             var ad = panel.GetComponent<yomobAD>();
-            ad.ADRetryBuffingButton = retry.gameObject; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
+            ad.ADRetryBuffingButton = retry; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
             ad.ADinformPanel = inform; ad.rewardInform = reward; ad.butterflyItem = butterflyItem; ad.goldbeanItem = goldbeanItem;
             continu.onClick.AddPersistentListener(ad, "ShowRewardedAd");
         }
         else
         {
             var ad = panel.GetComponent<AdsManager>();
-            ad.ADRetryBuffingButton = retry.gameObject; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
+            ad.ADRetryBuffingButton = retry; ad._backCloseButton = backClose; ad._closePanel = closePanel; ad._continuButton = continu.gameObject;
             ad.ADinformPanel = inform; ad.rewardInform = reward; ad.butterflyItem = butterflyItem; ad.goldbeanItem = goldbeanItem;
             continu.onClick.AddPersistentListener(ad, "ShowRewardedAd");
-            retry.onClick.AddPersistentListener(ad, "ShowRewardedAd");
+            retry.GetComponent<Button>().onClick.AddPersistentListener(ad, "ShowRewardedAd");
         }
         Engine.Register("prefab/ui/ADPanel", panel);
     }
