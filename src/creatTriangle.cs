@@ -125,6 +125,8 @@ public class creatTriangle : MonoBehaviour {
 
 				if(preColorTeach. magicLevelCSV.getIntByString(magicLevel,"triangleLeth")==1){
 					triangleLeth=1;
+				}else{
+					triangleLeth=triangleBaseLeth;
 				}
 
 
@@ -472,9 +474,8 @@ public class creatTriangle : MonoBehaviour {
          
           float dis = Vector3.Distance(mpos,trianglePointList[ClickTrianglePoint_index]+transform.position);
           // The conditions are checked in order, so centerRemainShow spends a step only when the
-          // tap is close enough and the game is not won; a refused tap still spends a step while
-          // the windmill coroutine is running.
-          if(dis< 0.45f*triangleLeth/triangleBaseLeth&&GameWinPre==0&&centerRemainShow(ClickTrianglePoint_index)&&StartCoroutineStoped)
+          // tap is close enough, the game is not won and the windmill coroutine is not running.
+          if(dis< 0.45f*triangleLeth/triangleBaseLeth&&GameWinPre==0&&StartCoroutineStoped&&centerRemainShow(ClickTrianglePoint_index))
           {
                 triangle_6th(ClickTrianglePoint_index);
 				triangleMovment();
@@ -545,6 +546,8 @@ public class creatTriangle : MonoBehaviour {
       /// </summary>
       private  void triangle_6th(int point_index)
       {
+        // Triangles still sliding from the last turn are set down in their slots first.
+        foreach (GameObject t in triangleChosedIndex) { onCompleteTween(t, trianglePositionList[t.GetComponentInChildren<triangleSelf>().triangle_position_numble - 1]); }
         if (triangleChosedIndex.Count > 0) { triangleChosedIndex.Clear(); }
         for  (int i = 0; i < 6; i++)
         {

@@ -109,7 +109,8 @@ public class stepLimit : MonoBehaviour {
 			// FastBeyond360 turns the object a full circle instead of taking the shortest way,
 			// which would be no turn at all.
 			anticWindmillObject.transform.DOLocalRotate(new Vector3(0f,0f,360f), 2f, RotateMode.FastBeyond360);
-			forbidBool = true;
+			antiClockBool = true;
+			windmillBool = true;
 			neverShow = false;
 			break;
 		default:
@@ -128,7 +129,7 @@ public class stepLimit : MonoBehaviour {
 			indexOfSound = Random.Range(0,6);
 		}
 
-		GetComponent<AudioSource>().clip = (AudioClip)Instantiate(Resources.Load("Audio/"+indexOfSound.ToString(),typeof(AudioClip)));
+		GetComponent<AudioSource>().clip = (AudioClip)Resources.Load("Audio/"+indexOfSound.ToString(),typeof(AudioClip));
 		GetComponent<AudioSource>().volume = 0.4f;
 		GetComponent<AudioSource>().Play();
 	

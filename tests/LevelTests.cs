@@ -54,7 +54,9 @@ public class LevelTests
     public void PlayingALevelPaysTurnsWinsOnceAndOpensTheNext()
     {
         Play.Later("totalButterfly=5");
+        preColorTeach.magicLevelCSV.m_ArrayData[2][3] = "1";
         OpenLevel(1);
+        Assert.Equal(new Vector3(1, 0, 0), creatTriangle.trianglePointList[1]);
         Assert.Equal(3, loginStartMode.totalButterfly);
         Assert.Equal(preColorTeach.colorPlanCSV.m_ArrayData[2].Skip(1).Select(int.Parse), Play.Slots());
         var start = Play.Slots();
@@ -78,6 +80,8 @@ public class LevelTests
         Assert.Equal("1 **", Play.Text("levelText"));
         Assert.True(Play.Get<Button>("level2").interactable);
         Assert.False(Play.Get<Button>("level3").interactable);
+        Play.Do("click level2", "wait 1.5");
+        Assert.Equal(new Vector3(1.4f, 0, 0), creatTriangle.trianglePointList[1]);
         Play.NoErrors();
     }
 
@@ -139,6 +143,18 @@ public class LevelTests
         Assert.Equal(Turn(start, 1), Play.Slots());
         Play.Do(Play.TapPoint(1), "wait 1.5");
         Assert.Equal(Turn(Turn(Turn(start, 1), 1), 0), Play.Slots());
+
+        // -504 turns its point with the windmill; a tap while it turns is refused and keeps its step;
+        // a turn begun before the last one has slid home still sets every triangle in its slot.
+        var board = level6Panel.clone_matrix.GetComponent<creatTriangle>();
+        var markers = board.GetComponentsInChildren<stepLimit>();
+        markers[1].iniStepLimit(-504);
+        var before = Play.Slots();
+        var slotPositions = board.triangleList.Select(t => t.transform.localPosition).ToArray();
+        Play.Do(Play.TapPoint(2), Play.TapPoint(3), Play.TapPoint(2), "wait 2.5");
+        Assert.Equal(Turn(Turn(Turn(Turn(before, 2), 3), 0), 1), Play.Slots());
+        Assert.Equal(2, markers[2].remainStep);
+        Assert.Equal(slotPositions, board.triangleList.Select(t => t.transform.localPosition));
         Play.NoErrors();
     }
 
