@@ -92,9 +92,12 @@ public class CSV
                         return m_ArrayData[rowID][colID];
                     }
                 }
+                // The key is not found: the id's first text column.
+                return m_ArrayData[rowID][1];
             }
         }
-        return m_ArrayData[_rowID][1];
+        // Returned when the id is not found.
+        return "2";
 
     }
     //读取一个csv文件中每一行及每一列数据

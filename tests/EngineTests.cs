@@ -61,7 +61,8 @@ public class CsvTests
             Assert.Equal(40, csv.getIntByString(4, "count"));
             Assert.Equal("nine", csv.getStringByString(9, "name"));
             Assert.Equal(2, csv.getIntByString(5, "count"));
-            Assert.Equal("four", csv.getStringByString(1, "nothing"));
+            Assert.Equal("nine", csv.getStringByString(9, "nothing"));
+            Assert.Equal("2", csv.getStringByString(1, "name"));
         }
 
         var missing = new CSV();
