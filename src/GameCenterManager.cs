@@ -24,8 +24,7 @@ public class GameCenterManager
         }
         else
         {
-            // Authentication failed -- perhaps prompt user to sign in again
-            Social.localUser.Authenticate(HandleAuthenticated);
+            // Authentication failed -- the next requetLogin asks again
         }
 
     }

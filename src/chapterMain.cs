@@ -39,7 +39,7 @@ public class chapterMain : MonoBehaviour {
         GetComponent<Button>().onClick.AddListener(closeOtherPanel);
         chapterIni();
         menuStateToggle.isOn = false;
-        // OnGUI reads the butterfly panel, so it exists, hidden, from the start.
+        // The red point and the menu read the butterfly panel, so it exists, hidden, from the start.
         butterflyPanelShow(false);
     }
 
@@ -244,7 +244,7 @@ public class chapterMain : MonoBehaviour {
         butterflyText.text = loginStartMode.totalButterfly.ToString();          //显示蝴蝶数
         chryText.text = fullChapter.ToString();
 
-        if (butterflyPanelInstante.GetComponent<butterflyPanel>().anythingReady())
+        if (butterflyPanelInstante && butterflyPanelInstante.GetComponent<butterflyPanel>().anythingReady())
         {
             redPointOfButterflyObject.SetActive(true);
         }

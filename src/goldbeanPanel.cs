@@ -185,14 +185,12 @@ public class goldbeanPanel : MonoBehaviour {
 
         }
 
-        // This branch is bounded by the length of recoveryButterflyNumble, while the texts below
-        // index recoveryTimeNumble.
-        if (PlayerPrefs.GetInt("ADTimeLevel") >= butterFlyTest.recoveryButterflyNumble.Length - 1)
+        if (PlayerPrefs.GetInt("ADTimeLevel") >= butterFlyTest.recoveryTimeNumble.Length - 1)
         {
             ADTimeDecresedText.text = butterFlyTest.recoveryTimeNumble[butterFlyTest.ADTimeLevel] + " is MAX";
             ADTimeDecresedButton.SetActive(false);
         }
-        else if (PlayerPrefs.GetInt("ADTimeLevel")<butterFlyTest.recoveryButterflyNumble.Length - 1)
+        else if (PlayerPrefs.GetInt("ADTimeLevel")<butterFlyTest.recoveryTimeNumble.Length - 1)
         {
             ADTimeDecresedText.text = butterFlyTest.recoveryTimeNumble[butterFlyTest.ADTimeLevel] + ">>>" + butterFlyTest.recoveryTimeNumble[butterFlyTest.ADTimeLevel + 1];
             ADTimeDecresedPriceText.text = butterFlyTest.ADTimeCostGoldbean[butterFlyTest.ADTimeLevel + 1].ToString();

@@ -31,8 +31,10 @@ public class normalModeTeach : MonoBehaviour {
 			_02show = Instantiate(_02example);
 			_02show.transform.localScale = Vector3.one;
 			_02show.transform.position = Vector3.zero;
-			_02show.SetActive(false);
 		}
+		// A later enable starts again from the first show.
+		_01show.SetActive(true);
+		_02show.SetActive(false);
 
 
 		playTheShow01_0();
