@@ -54,7 +54,7 @@ public class LevelTests
     public void PlayingALevelPaysTurnsWinsOnceAndOpensTheNext()
     {
         Play.Later("totalButterfly=5");
-        preColorTeach.magicLevelCSV.m_ArrayData[2][3] = "1";
+        preColorTeach.magicLevelCSV.m_ArrayData[2][3] = "1";   // level 1 at triangleLeth 1
         OpenLevel(1);
         Assert.Equal(new Vector3(1, 0, 0), creatTriangle.trianglePointList[1]);
         Assert.Equal(3, loginStartMode.totalButterfly);
