@@ -242,11 +242,11 @@ public class creatTriangle : MonoBehaviour {
 				{
 					// Mode 4 allows 999 taps per point and mode 5 allows 12; other modes read the
 					// limit from the chosen centre-point plan.
-					remainData = 999;
+					remainData = maxLimitStep;
 				}
 				else if (GameType == 5)
 				{
-					remainData = 12;
+					remainData = maxSuperModeStep;
 				}
 				else
 				{
@@ -303,7 +303,7 @@ public class creatTriangle : MonoBehaviour {
 		}else{
 			quaternion = Quaternion.identity;
 		}
-        GameObject clone = Instantiate(Triangle) as GameObject;
+        GameObject clone = Instantiate(Triangle);
         clone.transform.parent = this.transform;
         clone.transform.localPosition = vector;
         clone.transform.localRotation = quaternion;
@@ -379,7 +379,7 @@ public class creatTriangle : MonoBehaviour {
 		{
 			//读取文件数据
 			Vector3 lnkscale = new Vector3(triangleLeth, triangleLeth, triangleLeth) * chainLineScale;
-			GameObject linkclone = Instantiate(TriangleChain) as GameObject;
+			GameObject linkclone = Instantiate(TriangleChain);
 			linkclone.transform.parent = this.transform;
 			linkclone.transform.localScale = lnkscale;
 			linkclone.GetComponent<triangleLineChain>().indexID = i_point + 1;
@@ -639,7 +639,7 @@ public class creatTriangle : MonoBehaviour {
     void checkGameState()
     {
       // Reset on every check so counts from earlier moves do not build up.
-      colorCountIntime = new int[7] { 0,0,0,0,0,0,0};
+      colorCountIntime = new int[colorImageNumble];
         for (int i = 0; i < 6; i++)
       {
         //检验同样的颜色是不是紧挨着，是的话能形成一个区域
