@@ -811,10 +811,10 @@ public class creatTriangle : MonoBehaviour {
        /// <summary>
        /// Sets every child system to loop or not.
        /// </summary>
-       public static void particleLoopChange(bool _turnOffOrNot){
+       public static void particleLoopChange(bool _loop){
 					ParticleSystem[] p=finishEffect.GetComponentsInChildren<ParticleSystem>();
 					foreach(ParticleSystem t in p){
-						t.loop=_turnOffOrNot;
+						t.loop=_loop;
 
 					}
 			} 
