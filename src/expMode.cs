@@ -62,7 +62,7 @@ public class expMode : MonoBehaviour
         else
         {
             imageLock.SetActive(true);
-            GetComponent<Button>().interactable = false; ;
+            GetComponent<Button>().interactable = false;
             imageLockTextProgress.GetComponent<Text>().text = chapterMain.fullChapter + "/" + unlockExpModeConst;
             costInformLabel.SetActive(false);
         }
