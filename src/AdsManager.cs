@@ -190,7 +190,7 @@ public class AdsManager : ControllerSingleton<AdsManager>
                     // the finish bonus. Zero and other negatives change no level state.
                     if (levelInQuest > 0)
                     {
-                        PlayerPrefs.SetInt("magicLevelStar" + levelInQuest, 2);
+                        PlayerPrefs.SetInt("magicLevelStar" + levelInQuest, chapterMain.startKey);
                         chapterCell.level6PanelInstante.GetComponent<level6Panel>().freshChysanthemum();
                         chapterCell.level6PanelInstante.GetComponent<level6Panel>().levelCellList[5].GetComponentInChildren<presentImageState>().freshPresent();
                     }

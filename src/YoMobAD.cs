@@ -112,7 +112,7 @@ public class yomobAD : MonoBehaviour
             // Positive levelInQuest sets that level's stars to 2. -1 hides the finish bonus.
             if (levelInQuest > 0)
             {
-                PlayerPrefs.SetInt("magicLevelStar" + levelInQuest, 2);
+                PlayerPrefs.SetInt("magicLevelStar" + levelInQuest, chapterMain.startKey);
                 chapterCell.level6PanelInstante.GetComponent<level6Panel>().freshChysanthemum();
                 chapterCell.level6PanelInstante.GetComponent<level6Panel>().levelCellList[5].GetComponentInChildren<presentImageState>().freshPresent();
             }

@@ -190,9 +190,8 @@ public class chapterMain : MonoBehaviour {
             if (i % 6 == 1)
                 oneChapterFull = 0;
 
-            // A level counts as fully passed only when its saved star value is exactly 2, matching
-            // startKey.
-            if (PlayerPrefs.GetInt("magicLevelStar" + i) == 2)
+            // A level counts as fully passed only when its saved star value is exactly startKey (2).
+            if (PlayerPrefs.GetInt("magicLevelStar" + i) == startKey)
             {
                 fullPassLevelCount++;
                 oneChapterFull++;
@@ -287,7 +286,7 @@ public class chapterMain : MonoBehaviour {
             // Checks the six levels of that chapter; for level 8 that is levels 7 through 12.
             for (int i = (level6Panel.chosedLevel - 1) / 6 * 6 + 1; i < (level6Panel.chosedLevel - 1) / 6 * 6 + 7; i++)
             {
-                if (PlayerPrefs.GetInt("magicLevelStar" + i) == 2)
+                if (PlayerPrefs.GetInt("magicLevelStar" + i) == startKey)
                 {
                     oneChapterFull++;
                 }
