@@ -8,8 +8,7 @@ public class QuitApp : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Button _yesButton = gameObject.GetComponent<Button>();
-        _yesButton.onClick.AddListener(click);
+        GetComponent<Button>().onClick.AddListener(click);
     }
 
     void click()
